@@ -80,8 +80,8 @@ namespace Assets.Sources.Location
             var points = GameObject.FindGameObjectsWithTag("Human");
             foreach (var point in points)
             {
-                // The int Range excludes its upper bound, and Length - 1 excludes it again.
-                var index = UnityEngine.Random.Range(0, Assets.Sources.Res.Prefabs.Humans.Length - 1);
+                // The int Range excludes its upper bound, so every prefab can be picked.
+                var index = UnityEngine.Random.Range(0, Assets.Sources.Res.Prefabs.Humans.Length);
                 var human = Instantiate(Assets.Sources.Res.Prefabs.Humans[index]) as GameObject;
                 // Placed 1.7 units below the spawn marker, which is then hidden.
                 human.transform.position = point.transform.position + new Vector3(0, -1.7f, 0);

@@ -33,8 +33,11 @@ public class UIAnchorScale : MonoBehaviour
 				transform.localScale = new Vector3(newScaleX, newScaleX, 1);
 				break;
 			case UIAnchorScaleType.Vertical :
+				var newScaleY = 2 * y / sprite.bounds.size.y;
+				transform.localScale = new Vector3(newScaleY, newScaleY, 1);
 				break;
 			case UIAnchorScaleType.Both :
+				transform.localScale = new Vector3(2 * x / sprite.bounds.size.x, 2 * y / sprite.bounds.size.y, 1);
 				break;
 		}
 

@@ -1,0 +1,7 @@
+namespace Assets.Sources.Core.UI
+{
+    public enum InteractiveState
+    {
+        Normal, Pressed
+    }
+}

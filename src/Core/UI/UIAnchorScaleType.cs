@@ -1,0 +1,7 @@
+namespace Assets.Sources.Core.UI
+{
+    public enum UIAnchorScaleType
+    {
+        Horizontal, Vertical, Both
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Sources.Core.UI
+{
+    public enum UIAnchorYType
+    {
+        Top, Bottom, None
+    }
+}
