@@ -61,6 +61,7 @@ static class Program
             .Select(w => { float f; return float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : float.NaN; })
             .ToArray();
         var arrow = GameObject.FindGameObjectsWithTag("Arrow").LastOrDefault();
+        var atHuman = command == "hit rope" || command == "hit human";
         if (!Arguments.ContainsKey(command))
         {
             Console.WriteLine("unknown command: {0}", line);
@@ -77,21 +78,20 @@ static class Program
         {
             Console.WriteLine("no arrow has been shot");
         }
-        else if (command.StartsWith("hit h") || command.StartsWith("hit r") ? values[0] < 1 || values[0] > Humans.Count : false)
+        else if (atHuman && (values[0] < 1 || values[0] > Humans.Count))
         {
             Console.WriteLine("no human {0}", values[0]);
         }
         else
         {
-            Do(command, values, arrow);
+            Do(command, values, arrow, atHuman ? Humans[(int)values[0] - 1] : null);
             Frames(command == "wait" ? (int)(values[0] * Application.targetFrameRate) : 1);
         }
     }
 
-    private static void Do(string command, float[] values, GameObject arrow)
+    private static void Do(string command, float[] values, GameObject arrow, Human human)
     {
         var collider = arrow == null ? null : arrow.GetComponent<Collider2D>();
-        var human = command.StartsWith("hit h") || command.StartsWith("hit r") ? Humans[(int)values[0] - 1] : null;
         switch (command)
         {
             case "play":
@@ -125,15 +125,24 @@ static class Program
     /// </summary>
     internal static void Frames(int count)
     {
-        for (var i = 0; i < count || App.Instance.Permanent.GetComponent<Transition>() != null; i++)
+        for (var i = 0; i < count; i++)
         {
-            Engine.Frame();
-            foreach (var human in GameObject.FindGameObjectsWithTag("Human").Select(o => o.GetComponent<Human>())
-                .Where(h => h != null && !Humans.Contains(h)))
-            {
-                Watch(human, Humans.Count + 1);
-                Humans.Add(human);
-            }
+            Frame();
+        }
+        while (App.Instance.Permanent.GetComponent<Transition>() != null)
+        {
+            Frame();
+        }
+    }
+
+    private static void Frame()
+    {
+        Engine.Frame();
+        foreach (var human in GameObject.FindGameObjectsWithTag("Human").Select(o => o.GetComponent<Human>())
+            .Where(h => h != null && !Humans.Contains(h)))
+        {
+            Watch(human, Humans.Count + 1);
+            Humans.Add(human);
         }
     }
 
