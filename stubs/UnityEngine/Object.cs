@@ -123,8 +123,6 @@ namespace UnityEngine
 
         public Transform transform { get { return owner.transform; } }
 
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
         public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
