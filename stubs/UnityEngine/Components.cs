@@ -122,20 +122,17 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Keeps no pixels: with no renderer, nothing reads them.
+    /// </summary>
     public class Texture2D : Object
     {
-        private readonly Color[] _pixels;
-        private readonly int _width;
-
         public Texture2D(int width, int height)
         {
-            _width = width;
-            _pixels = new Color[width * height];
         }
 
         public void SetPixel(int x, int y, Color color)
         {
-            _pixels[y * _width + x] = color;
         }
 
         public void Apply()

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, not the engine: the little of Unity's own work that lets the
 // scripts run. The host calls Frame once a frame and fills each scene as it loads.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
@@ -64,7 +65,7 @@ namespace UnityEngine
         /// <summary>
         /// The enabled scripts of active objects; one destroyed on the way is passed over.
         /// </summary>
-        private static System.Collections.Generic.IEnumerable<MonoBehaviour> Scripts()
+        private static IEnumerable<MonoBehaviour> Scripts()
         {
             var scripts = GameObject.Scene.Where(o => o.activeInHierarchy).SelectMany(o => o.Components)
                 .OfType<MonoBehaviour>().ToList();
