@@ -185,14 +185,28 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void ShootingTheLastArrowFailsTheLevel()
+    public void TheLastArrowFailsTheLevelUnlessItSavesTheLastHuman()
     {
+        for (var i = 0; i < 10; i++)
+        {
+            Shoot();
+        }
+        Program.Run("wait 2.9");
+        Assert.DoesNotContain("scene 25", Output.ToString());
+        Program.Run("wait 0.1");
+        Assert.Contains("scene 25 shown", Output.ToString());
+
+        Output.GetStringBuilder().Clear();
+        Program.Run("play 1");
         for (var i = 0; i < 9; i++)
         {
             Shoot();
         }
-        Assert.DoesNotContain("scene 25", Output.ToString());
+        Program.Run("hit rope 1");
         Shoot();
-        Assert.Contains("scene 25 shown", Output.ToString());
+        Program.Run("hit rope 2");
+        Program.Run("wait 3");
+        Assert.Contains("scene 24 shown", Output.ToString());
+        Assert.DoesNotContain("scene 25", Output.ToString());
     }
 }

@@ -116,6 +116,15 @@ namespace Assets.Sources.Location
             ActionBase.Execute<FailAction>();
         }
 
+        private void OnArrowsEnded()
+        {
+            if (State == LocationState.process)
+            {
+                State = LocationState.fail;
+                ActionBase.Execute<FailAction>();
+            }
+        }
+
 	    public int SavedHumans
 	    {
 		    get 
@@ -140,12 +149,10 @@ namespace Assets.Sources.Location
 			    _usedArrows = value;
 			    EventsUtil.Call(ChangeUsedArrowsEvent);
 
-			    // Runs on every change, so the last arrow fails the level as soon as it is shot,
-			    // before it lands.
+			    // The last arrow gets 3 s to land and save a human before the level fails.
 			    if (TotalArrows == 0)
 			    {
-				    State = LocationState.fail;
-				    ActionBase.Execute<FailAction>();
+				    Invoke("OnArrowsEnded", 3f);
 			    }
 		    }
 	    }

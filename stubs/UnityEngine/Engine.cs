@@ -18,7 +18,8 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame of 1/targetFrameRate s on active objects: Start before a script's first
-        /// Update, then Update, then the InvokeRepeating calls that are due, then OnGUI.
+        /// Update, then Update, then the Invoke and InvokeRepeating calls that are due, then
+        /// OnGUI.
         /// </summary>
         public static void Frame()
         {

@@ -149,6 +149,14 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Invocation> invocations = new List<Invocation>();
 
         /// <summary>
+        /// Calls the named method once, after time seconds.
+        /// </summary>
+        public void Invoke(string methodName, float time)
+        {
+            InvokeRepeating(methodName, time, float.PositiveInfinity);
+        }
+
+        /// <summary>
         /// Calls the named method after time seconds, then every repeatRate seconds.
         /// </summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
