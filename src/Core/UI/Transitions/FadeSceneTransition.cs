@@ -20,7 +20,7 @@ namespace Assets.Sources.Core.UI.Transitions
         public void OnGUI ()
 		{
             // Scaling the whole color scales its alpha as well, which gives the fade.
-            var color = GetColor() * GetOpacity(Fiction);
+            var color = GetColor() * GetOpacity(Fraction);
             _texture.SetPixel(0, 0, color);
             _texture.Apply();
             if(Event.current.type.Equals(EventType.Repaint))

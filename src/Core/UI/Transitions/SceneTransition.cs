@@ -57,7 +57,7 @@ namespace Assets.Sources.Core.UI.Transitions
                 base.Update();
             }
             // Fires once, on the first frame at or past half the duration.
-            if(!_sceneChanged && Fiction >= 0.5f)
+            if(!_sceneChanged && Fraction >= 0.5f)
             {
                 OnChangeScene();
             }

@@ -14,7 +14,7 @@ namespace Assets.Sources.Core.UI.Transitions
         /// <summary>
         /// Progress from 0 to 1: frames elapsed divided by total frames.
         /// </summary>
-        public float Fiction
+        public float Fraction
         {
             get;
             private set;
@@ -37,7 +37,7 @@ namespace Assets.Sources.Core.UI.Transitions
         public virtual void Update()
         {
             _currentFrame ++;
-			Fiction = (float)_currentFrame / _totalFrames;
+			Fraction = (float)_currentFrame / _totalFrames;
 			OnUpdate();
 			// An exact equality test, so End runs once, on the last frame.
 			if(_totalFrames == _currentFrame) {
