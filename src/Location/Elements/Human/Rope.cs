@@ -47,9 +47,7 @@ namespace Assets.Sources.Location.Elements.Human
             foreach (var part in Parts)
             {
                 part.parent = this;
-                // This adds the method group DamageEvent, not an event field, so every part's hit
-                // calls the method below.
-                part.DamageEvent += DamageEvent;
+                part.DamageEvent += OnDamage;
             }
 
         }
@@ -59,15 +57,15 @@ namespace Assets.Sources.Location.Elements.Human
 
             foreach (var part in Parts)
             {
-                part.DamageEvent -= DamageEvent;
+                part.DamageEvent -= OnDamage;
             }
 
         }
 
         /// <summary>
-        /// Can be raised once per part hit; Human ignores every call after the first save.
+        /// Runs once per part hit; Human ignores every call after the first save.
         /// </summary>
-        public void DamageEvent()
+        public void OnDamage()
         {
             IsCut = true;
             EventsUtil.Call(CutRopeEvent);
