@@ -14,12 +14,12 @@ namespace Assets.Sources.Location.Elements.Archer
         /// </summary>
         public void UpdateRotation(float angle)
         {
-            var cAngle = angle * AngleScale;
-            if (cAngle < MinAngle || cAngle > MaxAngle)
+            var scaledAngle = angle * AngleScale;
+            if (scaledAngle < MinAngle || scaledAngle > MaxAngle)
             {
                 return;
             }
-            transform.rotation = Quaternion.AngleAxis(cAngle, Vector3.forward);
+            transform.rotation = Quaternion.AngleAxis(scaledAngle, Vector3.forward);
         }
     }
 }

@@ -25,8 +25,8 @@ namespace Assets.Sources.Location.Elements.Archer
             var index = (int) (24 * value);
             PoverLable.GetComponent<SpriteRenderer>().sprite = _poverSprites[index];
 
-            var poverIndex = (int)(25 * value);
-            Arrow.GetComponent<SpriteRenderer>().sprite = _arrowSprites[poverIndex];
+            var arrowIndex = (int)(25 * value);
+            Arrow.GetComponent<SpriteRenderer>().sprite = _arrowSprites[arrowIndex];
         }
     }
 }
