@@ -11,10 +11,9 @@ namespace Assets.Sources.Data
         public static int TotalLevels = 20;
         private int _currentLevel = 1;
         /// <summary>
-        /// Twenty structs that start at time 0; the length must match TotalLevels, because Read and
-        /// Write both loop over TotalLevels.
+        /// One struct per level, starting at time 0; Read and Write both loop over TotalLevels.
         /// </summary>
-        private LevelProgress[] _levels = new LevelProgress[20];
+        private LevelProgress[] _levels = new LevelProgress[TotalLevels];
         
         public GameProgress()
         {
